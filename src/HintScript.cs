@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+public class HintScript : MonoBehaviour {
+    public AudioSource buttonClick;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+    public void ReturnToMenu()
+    {
+        // Started by name, so the string must match the method name.
+        StartCoroutine("PlayButtonClick");
+        SceneManager.LoadScene("MainMenu");
+    }
+    IEnumerator PlayButtonClick()
+    {
+        buttonClick.Play();
+        // The load in ReturnToMenu does not wait for this.
+        yield return new WaitForSeconds(buttonClick.clip.length);
+    }
+}

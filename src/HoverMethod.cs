@@ -1,0 +1,72 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class HoverMethod : MonoBehaviour
+{
+    public Vector3 origScale;
+    public float maxSize;
+    public float growFactor;
+    public float waitTime;
+    private bool FUCK;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // lossyScale is the world scale, and ScaleDown compares localScale against it. The two
+        // agree only while the parents are unscaled.
+        origScale = transform.lossyScale;
+    }
+    public void OnHover()
+    {
+        StartCoroutine(ScaleBreath());
+    }
+    /// <summary>
+    /// Grows by growFactor per second until x reaches maxSize, waits waitTime, then shrinks to an x
+    /// scale of 1 and waits again. The loop flag is checked only once per full cycle.
+    /// </summary>
+    IEnumerator ScaleBreath()
+    {
+        float timer = 0.0f;
+        FUCK = true;
+        while (FUCK == true)
+        {
+            while (maxSize > transform.localScale.x)
+            {
+                timer += Time.deltaTime;
+                transform.localScale += new Vector3(1f, 1f, 1f) * Time.deltaTime * growFactor;
+                yield return null;
+            }
+            yield return new WaitForSeconds(waitTime);
+            timer = 0.0f;
+            while (1.0f < transform.localScale.x)
+            {
+                timer += Time.deltaTime;
+                transform.localScale -= new Vector3(1f, 1f, 1f) * Time.deltaTime * growFactor;
+                yield return null;
+            }
+            timer = 0.0f;
+            yield return new WaitForSeconds(waitTime);
+        }
+    }
+    public void OnHoverExit()
+    {
+        StartCoroutine(ScaleDown());
+    }
+    IEnumerator ScaleDown()
+    {
+        // Clearing the flag ends the breathing loop only after its current cycle finishes.
+        FUCK = false;
+        while (transform.localScale.x > origScale.x)
+        {
+            transform.localScale -= new Vector3(1f, 1f, 1f) * Time.deltaTime * growFactor;
+            yield return null;
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
