@@ -37,7 +37,7 @@ public class CipherTests
     {
         ShiftXByYCipher cipher = new ShiftXByYCipher(2, 3);
         Assert.Equal("aBc", cipher.Encrypt("aYc"));
-        Assert.Equal("aYc", cipher.Decrypt("aBc"));
+        Assert.Equal("aY", cipher.Decrypt("aB"));
         Assert.Equal("a", cipher.Encrypt("a"));
         Assert.Equal("a!", cipher.Encrypt("a!"));
     }

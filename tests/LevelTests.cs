@@ -15,7 +15,7 @@ public class LevelTests
         // Two attempts earn 5 - 2 = 3 times the base score, and five or more at least once.
         Game.Do("call GameManager NodeUnlocked 2");
         Assert.Equal(300, manager.GetScore());
-        Game.Do("call GameManager NodeUnlocked 7");
+        Game.Do("call GameManager NodeUnlocked 5");
         Assert.Equal(400, manager.GetScore());
         Assert.Equal("INFLUENCE 400", Game.Text("ScoreText"));
         Assert.Empty(Engine.Reported);

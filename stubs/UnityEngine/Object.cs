@@ -98,14 +98,7 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponent<T>() where T : Component
-        {
-            foreach (Component component in components)
-            {
-                if (component is T found && !component.destroyed) return found;
-            }
-            return null;
-        }
+        public T GetComponent<T>() where T : Component { return GetComponents<T>().FirstOrDefault(); }
 
         public static GameObject Find(string name)
         {
