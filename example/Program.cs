@@ -37,9 +37,10 @@ public static class Program
                     for (int i = (int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) / FrameTime); i > 0; i--) Engine.Frame(FrameTime);
                     break;
                 case "press":
-                    Engine.Hold(Enum.Parse<KeyCode>(rest));
+                    KeyCode pressed = Enum.Parse<KeyCode>(rest);
+                    Engine.Hold(pressed);
                     Engine.Frame(FrameTime);
-                    Engine.Release(Enum.Parse<KeyCode>(rest));
+                    Engine.Release(pressed);
                     Engine.Frame(FrameTime);
                     break;
                 case "hold":

@@ -146,9 +146,7 @@ public class LevelTests
     [Fact]
     public void TerrainThrowsWithoutAMapDecorationHandler()
     {
-        Engine.Reset();
-        Scenes.Register();
-        Engine.Load("ProtoIter2");
+        Game.Play("ProtoIter2");
         GameObject.Find("MapDecorationHandler").name = "Decorations";
         Game.Do("wait 0.02");
         Assert.Equal("Exception: Could not find object named MapDecorationHandler.", Assert.Single(Engine.Reported));
