@@ -9,20 +9,16 @@ public class EndMenuScript : MonoBehaviour {
 
 	public void LoadMainLevel()
     {
-        StartCoroutine(ButtonClick());
-        // The scene change does not wait for the click coroutine.
-        SceneManager.LoadScene("MainMenu");
+        StartCoroutine(ButtonClick(() => SceneManager.LoadScene("MainMenu")));
     }
 
     public void QuitGame()
     {
-        StartCoroutine(ButtonClick());
-        Application.Quit();
+        StartCoroutine(ButtonClick(Application.Quit));
     }
     public void Credits()
     {
-        StartCoroutine(ButtonClick());
-        SceneManager.LoadScene("CreditsScene");
+        StartCoroutine(ButtonClick(() => SceneManager.LoadScene("CreditsScene")));
     }
 		// Use this for initialization
 	void Start () {
@@ -35,11 +31,11 @@ public class EndMenuScript : MonoBehaviour {
 	
 	}
 
-    IEnumerator ButtonClick()
+    IEnumerator ButtonClick(System.Action then)
     {
         buttonClick.Play();
-        // Nothing waits on this delay.
         yield return new WaitForSeconds(buttonClick.clip.length);
+        then();
        
     }
 }

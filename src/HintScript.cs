@@ -18,12 +18,11 @@ public class HintScript : MonoBehaviour {
     {
         // Started by name, so the string must match the method name.
         StartCoroutine("PlayButtonClick");
-        SceneManager.LoadScene("MainMenu");
     }
     IEnumerator PlayButtonClick()
     {
         buttonClick.Play();
-        // The load in ReturnToMenu does not wait for this.
         yield return new WaitForSeconds(buttonClick.clip.length);
+        SceneManager.LoadScene("MainMenu");
     }
 }

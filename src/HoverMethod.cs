@@ -19,6 +19,7 @@ public class HoverMethod : MonoBehaviour
     }
     public void OnHover()
     {
+        StopAllCoroutines();
         StartCoroutine(ScaleBreath());
     }
     /// <summary>
@@ -51,11 +52,11 @@ public class HoverMethod : MonoBehaviour
     }
     public void OnHoverExit()
     {
+        StopAllCoroutines();
         StartCoroutine(ScaleDown());
     }
     IEnumerator ScaleDown()
     {
-        // Clearing the flag ends the breathing loop only after its current cycle finishes.
         FUCK = false;
         while (transform.localScale.x > origScale.x)
         {

@@ -37,28 +37,25 @@ public class MainMenuScript : MonoBehaviour
             script.gameScore = 0;
         }
 
-        StartCoroutine(PlayButtonClick());
-        SceneManager.LoadScene("ProtoIter2");
+        StartCoroutine(PlayButtonClick(() => SceneManager.LoadScene("ProtoIter2")));
     }
     public void LoadOptions()
     {
-        StartCoroutine(PlayButtonClick());
-        SceneManager.LoadScene("Options");
+        StartCoroutine(PlayButtonClick(() => SceneManager.LoadScene("Options")));
     }
     public void QuitGame()
     {
-        StartCoroutine(PlayButtonClick());
-        Application.Quit();
+        StartCoroutine(PlayButtonClick(Application.Quit));
     }
     public void HowToPlay()
     {
-        StartCoroutine(PlayButtonClick());
-        SceneManager.LoadScene("HowToPlayScene");
+        StartCoroutine(PlayButtonClick(() => SceneManager.LoadScene("HowToPlayScene")));
     }
 
-    IEnumerator PlayButtonClick()
+    IEnumerator PlayButtonClick(System.Action then)
     {
         buttonClick.Play();
         yield return new WaitForSeconds(buttonClick.clip.length);
+        then();
     }
 }

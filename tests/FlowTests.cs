@@ -18,18 +18,18 @@ public class FlowTests
     {
         Game.Play("MainMenu", "wait 0.1", "set GameData GameDataScript gameScore 7", "call MainMenu LoadOptions");
         Assert.True(Game.Get<AudioSource>("MainMenu").isPlaying);
-        Game.Do("wait 0.1");
+        Game.Do("wait 0.3");
         Assert.NotNull(GameObject.Find("Back"));
-        Game.Do("call Back ReturnToMenu", "wait 0.1", "call MainMenu HowToPlay", "wait 0.1");
+        Game.Do("call Back ReturnToMenu", "wait 0.3", "call MainMenu HowToPlay", "wait 0.3");
         Assert.NotNull(GameObject.Find("Tester"));
-        Game.Do("call Hints ReturnToMenu", "wait 0.1");
+        Game.Do("call Hints ReturnToMenu", "wait 0.3");
         // A second visit keeps the one GameData, and only a level clears its score.
         GameObject gameData = Assert.Single(Engine.Objects, o => o.name == "GameData");
         Assert.Equal(7, gameData.GetComponent<GameDataScript>().gameScore);
-        Game.Do("call MainMenu LoadMainLevel", "wait 0.1");
+        Game.Do("call MainMenu LoadMainLevel", "wait 0.3");
         Assert.Equal(0, gameData.GetComponent<GameDataScript>().gameScore);
         Assert.NotNull(GameObject.Find("GameManager"));
-        Game.Do("load MainMenu", "call MainMenu QuitGame");
+        Game.Do("load MainMenu", "call MainMenu QuitGame", "wait 0.3");
         Assert.True(Engine.QuitRequested);
         Assert.Empty(Engine.Reported);
     }
@@ -39,14 +39,14 @@ public class FlowTests
     {
         Game.Play("HowToPlayScene", "call Hints ReturnToMenu");
         Assert.True(Game.Get<AudioSource>("Hints").isPlaying);
-        Game.Do("wait 0.02");
+        Game.Do("wait 0.3");
         Assert.NotNull(GameObject.Find("MainMenu"));
     }
 
     [Fact]
     public void GameDataCarriesTheScoreFromTheLevelToTheEndMenu()
     {
-        Game.Play("MainMenu", "wait 0.1", "call MainMenu LoadMainLevel", "wait 0.1",
+        Game.Play("MainMenu", "wait 0.1", "call MainMenu LoadMainLevel", "wait 0.3",
             "call GameManager NodeUnlocked 2", "call GameManager EndGame", "wait 0.1");
         Assert.Equal("Score: 300", Game.Text("ScoreText"));
     }
@@ -56,11 +56,11 @@ public class FlowTests
     {
         Game.Play("MainMenu", "wait 0.1", "load EndMenu", "wait 0.1", "call EndMenu Credits");
         Assert.True(Game.Get<AudioSource>("EndMenu").isPlaying);
-        Game.Do("wait 0.1");
+        Game.Do("wait 0.3");
         Assert.NotNull(GameObject.Find("Credits"));
-        Game.Do("load EndMenu", "wait 0.1", "call EndMenu LoadMainLevel", "wait 0.1");
+        Game.Do("load EndMenu", "wait 0.1", "call EndMenu LoadMainLevel", "wait 0.3");
         Assert.NotNull(GameObject.Find("MainMenu"));
-        Game.Do("load EndMenu", "call EndMenu QuitGame");
+        Game.Do("load EndMenu", "call EndMenu QuitGame", "wait 0.3");
         Assert.True(Engine.QuitRequested);
     }
 
@@ -97,5 +97,10 @@ public class FlowTests
         // Breathing on would have it at its largest again by now.
         Game.Do("call PlayButton OnHoverExit", "wait 5");
         Assert.Equal(1, button.localScale.x, 1);
+        // Leaving while it grows shrinks it back; coming back breathes once, at the one rate.
+        Game.Do("call PlayButton OnHover", "wait 0.2", "call PlayButton OnHoverExit", "wait 0.5");
+        Assert.Equal(1, button.localScale.x, 1);
+        Game.Do("call PlayButton OnHover", "wait 0.2", "call PlayButton OnHoverExit", "call PlayButton OnHover", "wait 0.2");
+        Assert.Equal(1.4, button.localScale.x, 1);
     }
 }

@@ -24,7 +24,7 @@ public class LevelTests
     [Fact]
     public void AttemptsLeftCountDownAndTheLastOneEndsTheLevel()
     {
-        Game.Play("MainMenu", "wait 0.1", "call MainMenu LoadMainLevel", "wait 0.1");
+        Game.Play("MainMenu", "wait 0.1", "call MainMenu LoadMainLevel", "wait 0.3");
         Assert.Equal("ATTEMPTS LEFT: 10", Game.Text("SceneUI"));
         Game.Do("call GameManager AddGlobalAttemptCounter", "wait 0.02");
         Assert.Equal("ATTEMPTS LEFT: 9", Game.Text("SceneUI"));

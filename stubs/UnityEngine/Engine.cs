@@ -127,6 +127,8 @@ namespace UnityEngine
             }
         }
 
+        internal static void Stop(MonoBehaviour owner) { coroutines.RemoveAll(c => c.owner == owner); }
+
         internal static void RequestLoad(string scene) { pendingScene = scene; }
 
         static bool Runs(MonoBehaviour b) { return b && b.gameObject.activeInHierarchy; }

@@ -130,6 +130,8 @@ namespace UnityEngine
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             StartCoroutine((IEnumerator)method.Invoke(this, null));
         }
+
+        public void StopAllCoroutines() { Engine.Stop(this); }
     }
 
     public class Transform : Component
