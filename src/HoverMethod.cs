@@ -8,7 +8,7 @@ public class HoverMethod : MonoBehaviour
     public float maxSize;
     public float growFactor;
     public float waitTime;
-    private bool FUCK;
+    private bool isBreathing;
 
     // Start is called before the first frame update
     void Start()
@@ -29,8 +29,8 @@ public class HoverMethod : MonoBehaviour
     IEnumerator ScaleBreath()
     {
         float timer = 0.0f;
-        FUCK = true;
-        while (FUCK == true)
+        isBreathing = true;
+        while (isBreathing == true)
         {
             while (maxSize > transform.localScale.x)
             {
@@ -57,7 +57,7 @@ public class HoverMethod : MonoBehaviour
     }
     IEnumerator ScaleDown()
     {
-        FUCK = false;
+        isBreathing = false;
         while (transform.localScale.x > origScale.x)
         {
             transform.localScale -= new Vector3(1f, 1f, 1f) * Time.deltaTime * growFactor;
