@@ -78,12 +78,12 @@ public class TerrainTiling : MonoBehaviour
 
 
         //DEC SOCKET
-        GameObject monkd = GameObject.Find("MapDecorationHandler");
+        GameObject decorationHandlerObject = GameObject.Find("MapDecorationHandler");
         // The nine tiles are already created before this check, so they stay in the scene even
         // when one of the exceptions below is thrown.
-        if (monkd)
+        if (decorationHandlerObject)
         {
-            mapDecorationHandler = monkd.GetComponent<MapDecorationHandler>();
+            mapDecorationHandler = decorationHandlerObject.GetComponent<MapDecorationHandler>();
             if (mapDecorationHandler)
             {
                 // The initial tile is passed first, followed by the eight clones in this order.
@@ -205,12 +205,12 @@ public class TerrainTiling : MonoBehaviour
         // Every object tagged "TerrainTile" is searched, so the initial tile and its clones must
         // carry that tag. Any other object with the tag is moved along with them. Approximately
         // tolerates float drift from repeated Translate calls.
-        float leftMostTiles = GetLeftMostTile().transform.position.x;
+        float leftMostX = GetLeftMostTile().transform.position.x;
         List<GameObject> tempList = new List<GameObject>();
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
-            if (Mathf.Approximately(o.transform.position.x, leftMostTiles))
+            if (Mathf.Approximately(o.transform.position.x, leftMostX))
             {
                 tempList.Add(o);
             }
@@ -221,12 +221,12 @@ public class TerrainTiling : MonoBehaviour
     //Right
     public List<GameObject> GetRightTiles()
     {
-        float rightMostTiles = GetRightMostTile().transform.position.x;
+        float rightMostX = GetRightMostTile().transform.position.x;
         List<GameObject> tempList = new List<GameObject>();
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
-            if (Mathf.Approximately(o.transform.position.x, rightMostTiles))
+            if (Mathf.Approximately(o.transform.position.x, rightMostX))
             {
                 tempList.Add(o);
             }
@@ -235,12 +235,12 @@ public class TerrainTiling : MonoBehaviour
     }
     public List<GameObject> GetTopTiles()
     {
-        float topMostTiles = GetTopMostTile().transform.position.z;
+        float topMostZ = GetTopMostTile().transform.position.z;
         List<GameObject> tempList = new List<GameObject>();
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
-            if (Mathf.Approximately(o.transform.position.z, topMostTiles))
+            if (Mathf.Approximately(o.transform.position.z, topMostZ))
             {
                 tempList.Add(o);
             }
@@ -249,12 +249,12 @@ public class TerrainTiling : MonoBehaviour
     }
     public List<GameObject> GetBottomTiles()
     {
-        float bottomMostTiles = GetBottomMostTile().transform.position.z;
+        float bottomMostZ = GetBottomMostTile().transform.position.z;
         List<GameObject> tempList = new List<GameObject>();
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
-            if (Mathf.Approximately(o.transform.position.z, bottomMostTiles))
+            if (Mathf.Approximately(o.transform.position.z, bottomMostZ))
             {
                 tempList.Add(o);
             }
@@ -272,7 +272,7 @@ public class TerrainTiling : MonoBehaviour
         // GetLeftTiles then throws on it.
         bool start = false;
         float x = 0;
-        GameObject firstTile = null;
+        GameObject leftMostTile = null;
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
@@ -282,10 +282,10 @@ public class TerrainTiling : MonoBehaviour
             {
                 start = true;
                 x = o.transform.position.x;
-                firstTile = o;
+                leftMostTile = o;
             }
         }
-        return firstTile;
+        return leftMostTile;
     }
 
     //GetBottomMostTile()
@@ -295,7 +295,7 @@ public class TerrainTiling : MonoBehaviour
     {
         bool start = false;
         float z = 0;
-        GameObject firstTile = null;
+        GameObject bottomMostTile = null;
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
@@ -303,16 +303,16 @@ public class TerrainTiling : MonoBehaviour
             {
                 start = true;
                 z = o.transform.position.z;
-                firstTile = o;
+                bottomMostTile = o;
             }
         }
-        return firstTile;
+        return bottomMostTile;
     }
     public GameObject GetTopMostTile()
     {
         bool start = false;
         float z = 0;
-        GameObject firstTile = null;
+        GameObject topMostTile = null;
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
@@ -321,10 +321,10 @@ public class TerrainTiling : MonoBehaviour
             {
                 start = true;
                 z = o.transform.position.z;
-                firstTile = o;
+                topMostTile = o;
             }
         }
-        return firstTile;
+        return topMostTile;
     }
 
     //GetRightMostTile()
@@ -334,7 +334,7 @@ public class TerrainTiling : MonoBehaviour
     {
         bool start = false;
         float x = 0;
-        GameObject firstTile = null;
+        GameObject rightMostTile = null;
         GameObject[] allTilesList = GameObject.FindGameObjectsWithTag("TerrainTile");
         foreach (GameObject o in allTilesList)
         {
@@ -342,9 +342,9 @@ public class TerrainTiling : MonoBehaviour
             {
                 start = true;
                 x = o.transform.position.x;
-                firstTile = o;
+                rightMostTile = o;
             }
         }
-        return firstTile;
+        return rightMostTile;
     }
 }
