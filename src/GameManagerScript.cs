@@ -33,8 +33,6 @@ public class GameManagerScript : MonoBehaviour
         if (background == null)
         {
             Instantiate(gameMusic);
-
-            background = GameObject.Find("BackgroundAudio(Clone)");
         }
     }
 
