@@ -28,25 +28,20 @@ public class HoverMethod : MonoBehaviour
     /// </summary>
     IEnumerator ScaleBreath()
     {
-        float timer = 0.0f;
         isBreathing = true;
         while (isBreathing == true)
         {
             while (maxSize > transform.localScale.x)
             {
-                timer += Time.deltaTime;
                 transform.localScale += new Vector3(1f, 1f, 1f) * Time.deltaTime * growFactor;
                 yield return null;
             }
             yield return new WaitForSeconds(waitTime);
-            timer = 0.0f;
             while (1.0f < transform.localScale.x)
             {
-                timer += Time.deltaTime;
                 transform.localScale -= new Vector3(1f, 1f, 1f) * Time.deltaTime * growFactor;
                 yield return null;
             }
-            timer = 0.0f;
             yield return new WaitForSeconds(waitTime);
         }
     }
